@@ -1,0 +1,5 @@
+public enum Team_Id
+{
+    RED,
+    BLUE
+}
