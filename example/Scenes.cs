@@ -107,7 +107,9 @@ public static class Scenes
             "m_RedTeamPlayers", new List<GameObject> { s_Players[0], s_Players[2] },
             "m_BlueTeamPlayers", new List<GameObject> { s_Players[1], s_Players[3] }, "m_GameConfiguration", Configuration);
 
-        foreach (float x in new[] { 0f, 11f })
+        // Blocks reach +x from their pivot, so the red spawner stands one cell left of the lane at x 0:
+        // a waiting 2-wide block stays off the grid's first column on either side.
+        foreach (float x in new[] { -1f, 11f })
         {
             GameObject spawner = new GameObject("TilesSpawner");
             spawner.transform.position = new Vector3(x, 0, 3);

@@ -60,7 +60,8 @@ public class MenuFlowTests
     [Fact]
     public void TimerCountsDownAndEndsTheGameOnceWhileEscapeDoesNothing()
     {
-        StartGame();
+        Scenes.Start();
+        Run("wait 3.2", "click Play");
         Assert.Equal("01:00", Text("Timer"));
         Run("wait 0.02");
         Assert.Equal("00:59", Text("Timer"));

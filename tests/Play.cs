@@ -15,11 +15,11 @@ public static class Play
         foreach (string command in commands) Program.Execute(command);
     }
 
-    /// <summary>A new run, past the cut scene, into a game.</summary>
+    /// <summary>A new run, past the cut scene, into a game whose players have spawned.</summary>
     public static void StartGame(string mode = "1v1")
     {
         Scenes.Start();
-        Run("wait " + (Scenes.CLIP_LENGTH + 0.2f), "click " + mode, "click Play");
+        Run("wait 3.2", "click " + mode, "click Play", "wait 0.04");
     }
 
     public static string Scene() => SceneManager.GetActiveScene().name;
@@ -60,7 +60,8 @@ public static class Play
         Run($"hold joystick {number} button 4", $"hold joystick {number} button 5");
         TileController tile = UnityEngine.Object.FindObjectsOfType<TileController>().SingleOrDefault(t => t.IsGrabbed);
         Walk(number, toX, toZ);
-        Run($"release joystick {number} button 4", $"release joystick {number} button 5");
+        Run($"release joystick {number} button 4");
+        Input.SetKey($"joystick {number} button 5", false);
         return tile;
     }
 }
