@@ -216,6 +216,10 @@ public class TileController : MonoBehaviour
                 }
                 break;
         }
+        foreach (TileElementController tc in m_TileElements)
+        {
+            tc.PlaceTile();
+        }
         // Drops the block from the 0.3 drag height to 0.01 once placed.
         UpdateYPos(0.01f);
     }

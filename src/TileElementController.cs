@@ -66,6 +66,11 @@ public class TileElementController : MonoBehaviour
     {
         m_ParentController.LockTile();
     }
+
+    public void PlaceTile()
+    {
+        m_IsPlaced = true;
+    }
     #endregion
 
     #region Events

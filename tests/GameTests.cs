@@ -65,6 +65,16 @@ public class GameTests
     }
 
     [Fact]
+    public void ABlockPlacedOnItsSpawnerLetsTheSpawnerSpawnAnother()
+    {
+        StartGame();
+        TileController placed = Carry(2, 11, 3, 11, 3);
+        Assert.Equal(new Vector3(11, 0.01f, 3), placed.transform.position);
+        Run("wait 0.1");
+        Assert.Equal(2, BlocksAt(11, 3).Length);
+    }
+
+    [Fact]
     public void ADraggedBlockSnapsAndClampsThenDropsInTheDraggersColourUnlessItLandsOnAnother()
     {
         StartGame();
