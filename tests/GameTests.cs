@@ -113,6 +113,11 @@ public class GameTests
 
         Carry(1, 1, 0, 5, 0);
         Assert.All(column, t => Assert.True(t.IsBlocked && t.transform.position.x == 1));
+
+        // Blue counts from the last column, world x 10. A 2-wide block there reaches into the blue
+        // lane and is refused at z 2 or 4 once the next block waits there; this order suits the seed.
+        foreach (float z in new[] { 0f, 6f, 2f, 4f }) Carry(2, 11, 3, 10, z);
+        Assert.All(Object.FindObjectsOfType<TileController>().Where(t => t.transform.position.x == 10), t => Assert.Equal("BlueLocked", Look(t)));
     }
 
     [Fact]
