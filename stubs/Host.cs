@@ -23,7 +23,7 @@ namespace UnityEngine
         private const BindingFlags FIELDS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
         internal static List<GameObject> s_Objects = new List<GameObject>();
-        internal static double s_Clock;
+        private static double s_Clock;
         private static long s_Frame;
         private static readonly Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
         private static readonly List<GameObject> s_ToDestroy = new List<GameObject>();

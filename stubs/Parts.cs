@@ -23,7 +23,7 @@ namespace UnityEngine
     public class MeshRenderer : Component
     {
         private Material[] m_Materials = new Material[1];
-        public Material material { get => m_Materials[0]; set => m_Materials[0] = value; }
+        public Material material => m_Materials[0];
         public Material[] materials { get => (Material[])m_Materials.Clone(); set => m_Materials = (Material[])value.Clone(); }
     }
 
@@ -82,7 +82,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 0.02f;
-        public static float time => (float)Host.s_Clock;
     }
 
     /// <summary>A generator with a fixed seed, so runs repeat.</summary>

@@ -18,7 +18,7 @@ public class GameTests
         Scenes.Start();
         Run("wait 3.2", "click 2v2", "click 1v1", "click Play", "wait 0.1");
         Assert.Equal(2, Object.FindObjectsOfType<PlayerController>().Length);
-        Assert.Equal(Team_Id.RED, Player(1).PlayerTeamId);
+        Assert.Equal(new Vector3(1, 0, 1), Player(1).transform.position);
         Assert.Equal(new Vector3(10, 0, 1), Player(2).transform.position);
     }
 
