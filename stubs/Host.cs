@@ -94,13 +94,13 @@ namespace UnityEngine
             s_Frame++;
             s_Clock = s_Frame * (double)Time.deltaTime;
             Wake();
-            foreach (MonoBehaviour mb in Behaviours().Where(b => !b.m_Started))
+            foreach (MonoBehaviour mb in Object.FindObjectsOfType<MonoBehaviour>().Where(b => !b.m_Started))
             {
                 mb.m_Started = true;
                 Send(mb, "Start");
             }
             Triggers();
-            foreach (MonoBehaviour mb in Behaviours().Where(b => b.m_Started)) Send(mb, "Update");
+            foreach (MonoBehaviour mb in Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.m_Started)) Send(mb, "Update");
             foreach (Routine r in s_Routines.ToList())
             {
                 if (r.Owner.m_Destroyed) s_Routines.Remove(r);
@@ -170,14 +170,9 @@ namespace UnityEngine
             return new[] { root }.Concat(root.transform.m_Children.ToList().SelectMany(c => Hierarchy(c.gameObject)));
         }
 
-        private static List<MonoBehaviour> Behaviours()
-        {
-            return s_Objects.SelectMany(go => go.m_Components.OfType<MonoBehaviour>()).ToList();
-        }
-
         private static void Wake()
         {
-            foreach (MonoBehaviour mb in Behaviours().Where(b => !b.m_Awoken))
+            foreach (MonoBehaviour mb in Object.FindObjectsOfType<MonoBehaviour>().Where(b => !b.m_Awoken))
             {
                 mb.m_Awoken = true;
                 Send(mb, "Awake");
