@@ -12,11 +12,11 @@ public class TileElementController : MonoBehaviour
 
     private const string TILE_ELEMENT_TAG = "TileElement";
 
-    private bool m_IsOverlapping;
+    private int m_OverlappingCount;
     #endregion
 
     #region  Properties
-    public bool IsOverlapping => m_IsOverlapping;
+    public bool IsOverlapping => m_OverlappingCount > 0;
     #endregion
 
 
@@ -33,7 +33,7 @@ public class TileElementController : MonoBehaviour
     private void Awake()
     {
         m_BaseMaterial = m_TileMeshRenderer.material;
-        m_IsOverlapping = false;
+        m_OverlappingCount = 0;
         // Requires a TileController on the direct parent.
         m_ParentController = transform.parent.GetComponent<TileController>();
 
@@ -79,9 +79,8 @@ public class TileElementController : MonoBehaviour
         if (other.CompareTag(TILE_ELEMENT_TAG))
         {
             TileElementController tc = other.GetComponent<TileElementController>();
-            // A single flag, not a count: leaving any one TileElement clears it even if another
-            // still overlaps.
-            m_IsOverlapping = true;
+            // A count, not a flag: leaving one TileElement keeps it set while another still overlaps.
+            m_OverlappingCount++;
         }
     }
 
@@ -89,7 +88,7 @@ public class TileElementController : MonoBehaviour
     {
         if (other.CompareTag(TILE_ELEMENT_TAG))
         {
-            m_IsOverlapping = false;
+            m_OverlappingCount--;
         }
     }
     #endregion
