@@ -133,6 +133,9 @@ public class PlayerAction : MonoBehaviour
 
         }
 
+        // A selection that has been locked since is dropped.
+        if (m_SelectableTile != null && m_SelectableTile.IsBlocked) m_SelectableTile = null;
+
         if (tmpSelectableTile != null)
         {
             // A blocked nearest tile leaves the previous selection unchanged.
@@ -167,7 +170,7 @@ public class PlayerAction : MonoBehaviour
         {
             TileController tile = other.GetComponent<TileController>();
             
-            // Blocked or grabbed tiles are ignored on both enter and exit.
+            // Blocked or grabbed tiles are not added, and they keep their look on exit.
             if (tile.IsBlocked || tile.IsGrabbed) return;
 
             if (!m_OverlappedObjectsList.Contains(tile))
@@ -182,7 +185,13 @@ public class PlayerAction : MonoBehaviour
         if (other.CompareTag(TILE_TAG))
         {
             TileController tile = other.GetComponent<TileController>();
-            if (tile.IsBlocked || tile.IsGrabbed) return;
+            // A tile that leaves is out of reach, so it is no longer listed or selected.
+            if (m_SelectableTile == tile) m_SelectableTile = null;
+            if (tile.IsBlocked || tile.IsGrabbed)
+            {
+                m_OverlappedObjectsList.Remove(tile);
+                return;
+            }
 
             if (m_OverlappedObjectsList.Contains(tile))
             {

@@ -100,24 +100,50 @@ public class GameTests
         Assert.Equal("Default", Look(refused));
         Assert.False(refused.IsGrabbed);
         Assert.Equal(score, Text("RedTeamScore"));
+
+        // Of three blocks on one cell one is taken away; the two left still overlap and refuse a drop.
+        Carry(1, 0, 3, 4, 1);
+        Carry(1, 4, 1, 8, 5);
+        Assert.Equal("Default", Look(Carry(1, 4, 1, 4, 1)));
+    }
+
+    [Fact]
+    public void ABlockAnotherPlayerCarriesOffIsOutOfReach()
+    {
+        StartGame();
+        Walk(1, 0, 3);
+        TileController taken = Carry(2, 0, 3, 5, 5);
+        Walk(1, 1, 1);
+        Run("hold joystick 1 button 4", "hold joystick 1 button 5");
+        Assert.Equal(new Vector3(5, 0.01f, 5), taken.transform.position);
     }
 
     [Fact]
     public void AFullRedColumnLocksAndCanNoLongerBeGrabbed()
     {
         StartGame();
-        foreach (float z in new[] { 0f, 2f, 4f, 6f }) Carry(1, 0, 3, 1, z);
+        foreach (float z in new[] { 0f, 2f, 4f }) Carry(1, 0, 3, 1, z);
+        // Player 2 has a red block selected when the last drop locks it.
+        Walk(2, 1, 4);
+        Carry(1, 0, 3, 1, 6);
         TileController[] column = Object.FindObjectsOfType<TileController>().Where(t => t.transform.position.x == 1).ToArray();
         Assert.Equal(4, column.Length);
         Assert.All(column, t => Assert.Equal("RedLocked", Look(t)));
 
         Carry(1, 1, 0, 5, 0);
+        Carry(2, 1, 4, 5, 4);
         Assert.All(column, t => Assert.True(t.IsBlocked && t.transform.position.x == 1));
 
         // Blue counts from the last column, world x 10. A 2-wide block there reaches into the blue
         // lane and is refused at z 2 or 4 once the next block waits there; this order suits the seed.
         foreach (float z in new[] { 0f, 6f, 2f, 4f }) Carry(2, 11, 3, 10, z);
         Assert.All(Object.FindObjectsOfType<TileController>().Where(t => t.transform.position.x == 10), t => Assert.Equal("BlueLocked", Look(t)));
+
+        // A block left behind for a spot beside the locked blue column is out of reach.
+        Walk(2, 11, 3);
+        Walk(2, 9, 3);
+        Run("hold joystick 2 button 4", "hold joystick 2 button 5");
+        Assert.DoesNotContain(Object.FindObjectsOfType<TileController>(), t => t.IsGrabbed);
     }
 
     [Fact]
