@@ -34,14 +34,14 @@ public class PlayerRotation : MonoBehaviour
         float horValue = Input.GetAxis(RIGHT_STICK_JOYSTICK_HOR + m_PlayerController.PlayerNumber);
         float verValue = Input.GetAxis(RIGHT_STICK_JOYSTICK_VER + m_PlayerController.PlayerNumber);
 
-        Vector3 m_FacingDirection = new Vector3(horValue, 0, verValue);
+        Vector3 facingDirection = new Vector3(horValue, 0, verValue);
 
         // A centred stick keeps the current facing and avoids LookRotation of a zero vector.
-        if (m_FacingDirection != Vector3.zero)
+        if (facingDirection != Vector3.zero)
         {
             // Eases toward the target. With speed 5 at 60 fps, each frame covers about 8% of the
             // remaining angle.
-            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(m_FacingDirection), Time.deltaTime * m_RotationSpeed);
+            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(facingDirection), Time.deltaTime * m_RotationSpeed);
         }
     }
     #endregion
