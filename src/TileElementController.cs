@@ -78,7 +78,6 @@ public class TileElementController : MonoBehaviour
     {
         if (other.CompareTag(TILE_ELEMENT_TAG))
         {
-            TileElementController tc = other.GetComponent<TileElementController>();
             // A count, not a flag: leaving one TileElement keeps it set while another still overlaps.
             m_OverlappingCount++;
         }
