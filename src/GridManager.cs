@@ -44,11 +44,7 @@ public class GridManager : MonoBehaviour
     {
         // World x is offset by one from the column index. For example, a position (3.4, 0, 5.6)
         // maps to cell (2, 6).
-        float x = pos.x - 1;
-        x = Mathf.RoundToInt(x);
-        float y = pos.z;
-        y = Mathf.RoundToInt(y);
-        return new Vector2(x, y);
+        return new Vector2(Mathf.RoundToInt(pos.x - 1), Mathf.RoundToInt(pos.z));
     }
 
     /// <summary>
